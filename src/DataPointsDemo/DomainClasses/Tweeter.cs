@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataPointsDemo.DomainClasses
+{
+    public class Tweeter
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string UserName { get; set; }
+        public string Bio { get; set; }
+        public DateTime CreateDate { get; set; }
+        public TwitterExperience Experience { get; set; }
+        public List<Tweet> Tweets { get; set; }
+    }
+
+    public class Tweet
+    {
+        public int Id { get; set; }
+        public string Content { get; set; }
+        public DateTime CreateDate { get; set; }
+        public TweetRating Rating { get; set; }
+    }
+
+    public enum TwitterExperience { Newbie, Experienced }
+
+    public enum TweetRating { Heartfelt }
+}

@@ -1,0 +1,10 @@
+using System.Data.Entity;
+using MigrationsDemo.DomainClasses;
+
+namespace MigrationsDemo.DataLayer
+{
+    public class TwitterContext : DbContext
+    {
+        public DbSet<Alias> Aliases { get; set; }
+    }
+}
