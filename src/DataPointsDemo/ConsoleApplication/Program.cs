@@ -60,9 +60,11 @@ namespace DataPointsDemo.ConsoleApplication
 
         private static void CreateDatabase()
         {
-            var context = new TwitterContext();
-            // Passing true forces the initializer to run even if it already ran in this AppDomain.
-            context.Database.Initialize(true);
+            using (var context = new TwitterContext())
+            {
+                // Passing true forces the initializer to run even if it already ran in this AppDomain.
+                context.Database.Initialize(true);
+            }
         }
     }
 }

@@ -50,9 +50,11 @@ namespace MigrationsDemo.ConsoleApplication
 
         private static void CreateDatabase()
         {
-            TwitterContext context = new TwitterContext();
-            // Passing true runs the initializer even if it already ran in this app domain.
-            context.Database.Initialize(true);
+            using (TwitterContext context = new TwitterContext())
+            {
+                // Passing true runs the initializer even if it already ran in this app domain.
+                context.Database.Initialize(true);
+            }
         }
     }
 }
